@@ -38,6 +38,8 @@ public class Level : MonoBehaviour
         clone_spawn_timer_current = clone_spawn_timer;
         create_clone_timer_current = create_clone_timer;
         clone_spawn_index = 0;
+        all_clones_spawned = false;
+        timer_text.color = Color.black;
         // Platforms reset first so every replay meets the same starting world.
         MovingPlatform[] movingPlatforms = FindObjectsOfType<MovingPlatform>();
         foreach (MovingPlatform mp in movingPlatforms)
@@ -94,7 +96,6 @@ public class Level : MonoBehaviour
         if (create_clone_timer_current <= 0f)
         {
             CreateClone();
-            timer_text.color = Color.black;
             create_clone_timer_current = create_clone_timer;
         }
     }
@@ -128,7 +129,6 @@ public class Level : MonoBehaviour
         // after.
         clone.GetComponent<Clone>().actions = player.GetComponent<Player>().actions;
         clones.Add(clone);
-        all_clones_spawned = false;
         Destroy(player);
         StartLevel();
 

@@ -158,11 +158,11 @@ public class GameTests
     {
         Play("Start", "26", "DoorButton");
         Door door = Find<Door>();
-        Assert.Equal(Color.green, Object.FindObjectsOfType<Button>()[0].GetComponent<SpriteRenderer>().color);
+        Assert.Equal(Color.green, Find<Button>().GetComponent<SpriteRenderer>().color);
         Assert.True(door.active);
         Assert.Equal(4.5, door.transform.position.y, 4);
         Play("1");
-        Assert.Equal(Color.red, Object.FindObjectsOfType<Button>()[0].GetComponent<SpriteRenderer>().color);
+        Assert.Equal(Color.red, Find<Button>().GetComponent<SpriteRenderer>().color);
         Assert.False(door.active);
         Assert.Equal(1.5, door.transform.position.y, 4);
     }

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Base for the player and its clones; actions holds one recorded command per physics step,
-/// replayed in order.
+/// Base for the player and its clones; actions holds one recorded move per physics step, followed
+/// by a jump on a step that jumped, replayed in order.
 /// </summary>
 public abstract class Character : MonoBehaviour
 {

@@ -7,13 +7,18 @@ public class Clone : Character
     /// </summary>
     public int command_num;
     /// <summary>
-    /// Runs on the fixed step so replay advances one command per physics tick, matching how Player
-    /// recorded them.
+    /// Runs on the fixed step so replay advances one recorded step per physics tick, matching how
+    /// Player recorded them.
     /// </summary>
     private void FixedUpdate()
     {
         FixRotation();
         DoCommands();
+        // A jump was recorded in the same step as the move before it, so it replays in the same tick.
+        if (command_num < actions.Count && actions[command_num] is Jump)
+        {
+            DoCommands();
+        }
     }
     private void DoCommands()
     {

@@ -14,11 +14,13 @@ public class DontDestroyAudio : MonoBehaviour
     /// </summary>
     private void DestroyDuplicates()
     {
-        GameObject first = FindObjectOfType<DontDestroyAudio>().transform.gameObject;
-        if (first != transform.gameObject)
+        foreach (DontDestroyAudio other in FindObjectsOfType<DontDestroyAudio>())
         {
-            // Destroys whichever instance the search returned first when it is not this one.
-            Destroy(first);
+            // Destroys every instance but this one, whatever order the search returns them in.
+            if (other != this)
+            {
+                Destroy(other.transform.gameObject);
+            }
         }
     }
 }

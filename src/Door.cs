@@ -7,6 +7,11 @@ public class Door : Interactive
 {
     public override void Interact(bool active)
     {
+        // Moves only on a change of state, so a second body on the button leaves the door in place.
+        if (active == this.active)
+        {
+            return;
+        }
         base.Interact(active);
         if (this.active)
         {
@@ -14,8 +19,6 @@ public class Door : Interactive
         }
         else
         {
-            // Each call moves relative to the current position, so repeated calls with the same
-            // state keep shifting it.
             transform.Translate(new Vector3(0, -transform.localScale.y));
         }
     }

@@ -5,10 +5,16 @@ using UnityEngine;
 /// </summary>
 public class Goal : MonoBehaviour
 {
+    /// <summary>
+    /// Set on the first arrival, so a second body entering before the scene loads counts no more.
+    /// </summary>
+    private bool reached;
+
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        if (collision.transform.tag == "Player" || collision.transform.tag == "Clone")
+        if (!reached && (collision.transform.tag == "Player" || collision.transform.tag == "Clone"))
         {
+            reached = true;
             LevelManager.Instance.NextLevel();
         }
     }

@@ -130,10 +130,14 @@ public class GameTests
     {
         Play("Start", "Space", "26");
         Assert.Null(Find<Clone>());
-        Play("10 RightArrow", "Space", "26");
+        // The first step jumps as well: its move and jump replay in one tick.
+        Play("Ground UpArrow RightArrow", "9 RightArrow", "Space", "26");
         Clone clone = Find<Clone>();
         Assert.Equal(0, clone.transform.position.x);
-        Play("30");
+        Play("10");
+        Assert.Equal(0.9, clone.transform.position.x, 4);
+        Assert.Equal(9, clone.rb.velocity.y);
+        Play("20");
         Assert.Equal(1, clone.transform.position.x, 4);
         Play("30");
         Assert.Equal(1, clone.transform.position.x, 4);

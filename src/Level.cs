@@ -41,10 +41,9 @@ public class Level : MonoBehaviour
         all_clones_spawned = false;
         timer_text.color = Color.black;
         // Platforms reset first so every replay meets the same starting world.
-        MovingPlatform[] movingPlatforms = FindObjectsOfType<MovingPlatform>();
-        foreach (MovingPlatform mp in movingPlatforms)
+        foreach (MovingPlatform mp in FindObjectsOfType<MovingPlatform>())
         {
-            mp.GetComponent<MovingPlatform>().Restart();
+            mp.Restart();
         }
         // Clones are hidden and rewound, then reactivated one by one by SpawnClones.
         foreach (GameObject clone in clones)

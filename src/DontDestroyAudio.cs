@@ -4,7 +4,7 @@ public class DontDestroyAudio : MonoBehaviour
 {
     private void Awake()
     {
-        DontDestroyOnLoad(transform.gameObject);
+        DontDestroyOnLoad(gameObject);
         DestroyDuplicates();
     }
 
@@ -19,7 +19,7 @@ public class DontDestroyAudio : MonoBehaviour
             // Destroys every instance but this one, whatever order the search returns them in.
             if (other != this)
             {
-                Destroy(other.transform.gameObject);
+                Destroy(other.gameObject);
             }
         }
     }
